@@ -1,0 +1,44 @@
+using UnityEngine;
+using Landfall.TABS;
+
+public class FusionMechanic : MonoBehaviour
+{
+    UnitSpawner unitSpawner;
+    Unit unit;
+    Unit rider;
+    void Start()
+    {
+        unit = transform.root.gameObject.gameObject.GetComponentInChildren<Unit>();
+        unitSpawner = gameObject.GetComponentInChildren<UnitSpawner>();
+        // The spawner is destroyed after its one spawn, so only one rider exists.
+        rider = unitSpawner.Spawn();
+        Object.Destroy(unitSpawner);
+    }
+
+    void Update()
+    {
+        if (unit & rider)
+            MirrorRigs(rider, unit);
+    }
+
+    /// <summary>
+    /// Moves the rigs of the first unit onto the second, matched by index. When the rig counts
+    /// differ, only the main rigs are matched.
+    /// </summary>
+    void MirrorRigs(Unit unit, Unit target)
+    {
+        Rigidbody[] u1 = unit.data.allRigs.AllRigs;
+        Rigidbody[] u2 = target.data.allRigs.AllRigs;
+        for (int i = 0; i < u1.Length; i++)
+            if (u1.Length == u2.Length)
+            {
+                u1[i].transform.position = u2[i].transform.position;
+                u1[i].transform.rotation = u2[i].transform.rotation;
+            }
+            else
+            {
+                unit.data.mainRig.position = target.data.mainRig.position;
+                unit.data.mainRig.rotation = target.data.mainRig.rotation;
+            }
+    }
+}

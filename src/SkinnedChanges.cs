@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using Landfall.TABS;
+using Landfall.TABS.UnitEditor;
+using UnityEngine;
+
+public class SkinnedChanges : MonoBehaviour
+{
+    Unit unit;
+    Material curMat;
+    /// <summary>
+    /// Clearing sharedMesh stops these renderers from drawing, but they still hold the source
+    /// material.
+    /// </summary>
+    void Start()
+    {
+        unit = transform.root.gameObject.GetComponentInChildren<Unit>();
+        SkinnedMeshRenderer[] renderers = gameObject.GetComponentsInChildren<SkinnedMeshRenderer>();
+        foreach (SkinnedMeshRenderer renderer in renderers)
+        {
+            renderer.sharedMesh = null;
+        }
+
+    }
+
+    void Update()
+    {
+        // The first material of this object's renderer is copied onto the unit.
+        curMat = gameObject.GetComponentInChildren<SkinnedMeshRenderer>().materials[0];
+        if (curMat)
+        {
+            SkinnedMeshRenderer[] renderers = unit.gameObject.GetComponentsInChildren<SkinnedMeshRenderer>();
+
+            foreach (SkinnedMeshRenderer renderer in renderers)
+            {
+                // Items, weapons and abilities keep their own materials. Each remaining material
+                // slot gets a new copy, so the slot count stays the same.
+                if (!renderer.gameObject.GetComponentInParent<PropItem>() && !renderer.gameObject.GetComponentInParent<WeaponItem>() && !renderer.gameObject.GetComponentInParent<CharacterItem>() && !renderer.gameObject.GetComponentInParent<SpecialAbility>())
+                {
+                    List<Material> cMatList = new List<Material>();
+                    foreach (Material mat in renderer.materials)
+                        cMatList.Add(new Material(curMat));
+
+                    renderer.materials = cMatList.ToArray();
+                }
+            }
+        }
+
+    }
+}

@@ -1,0 +1,27 @@
+using BepInEx.Configuration;
+using HarmonyLib;
+using UnityEngine;
+using SLMAcore;
+
+
+public class AssetBundle
+{
+
+}
+
+public class KillOverTime : MonoBehaviour
+{
+    public float damageOverTime;
+    LayerMask m_killMask;
+    private void OnTriggerStay(Collider other)
+    {
+        if (!other.GetComponentInParent<Rigidbody>())
+            return;
+
+        var data = other.transform.root.GetComponentInChildren<DataHandler>();
+        // Damage per second is damageOverTime percent of max health. For example, 10 with
+        // maxHealth 500 gives 50 per second. A value of zero does nothing.
+        if (data && damageOverTime != 0f && !data.Dead && other.gameObject.layer == (int)m_killMask)
+            data.healthHandler.TakeDamage(damageOverTime * Time.deltaTime * (0.01f * data.maxHealth), Vector3.zero, null);
+    }
+}
