@@ -6,7 +6,11 @@ using SLMAcore;
 
 public class AssetBundle
 {
+    UnityEngine.AssetBundle bundle;
 
+    public static AssetBundle LoadFromStream(System.IO.Stream stream) => new AssetBundle { bundle = UnityEngine.AssetBundle.LoadFromStream(stream) };
+
+    public Object LoadAsset(string name) => bundle.LoadAsset(name);
 }
 
 public class KillOverTime : MonoBehaviour
