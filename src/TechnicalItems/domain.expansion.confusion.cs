@@ -593,7 +593,7 @@ namespace TechnicalItems
                 weapon.GetComponent<MeleeWeaponAddEffect>().ignoreTeamMates = true;
             }
 
-            if (weapon == SLMA.UPool.MyPool.GetObject("Divergent Fist2")) weapon.AddComponent<MeleeWeaponSpawn>().objectToSpawn = UManager.Utility.LoadBundleGameObject("E_YujiAttack");
+            if (weapon == SLMA.UPool.MyPool.GetObject("Divergent Fist")) weapon.AddComponent<MeleeWeaponSpawn>().objectToSpawn = UManager.Utility.LoadBundleGameObject("E_YujiAttack");
 
             if (weapon == SLMA.UPool.MyPool.GetObject("Nobara Throw"))
             {
@@ -953,7 +953,7 @@ namespace TechnicalItems
             // Toji's Abilities
             SLMA.UPool.MyPool.AddObject("Toji Kick", (GameObject)SLMALoader.SDic["moves"]["JumpKick_RedJade_L"], true, HideFlags.DontSave, UManager.CustomSprite.Image2Sprite("icon_jjk.png"), 22303021, true);
             SLMA.UPool.MyPool.AddObject("Toji Quick Dash", (GameObject)SLMALoader.SDic["moves"]["KnightCharge"], true, HideFlags.DontSave, UManager.CustomSprite.Image2Sprite("icon_jjk.png"), 22303022, true);
-            SLMA.UPool.MyPool.AddObject("Toji Weapon Pool (BROKEN)", (GameObject)SLMALoader.SDic["moves"]["Head_up"], true, HideFlags.DontSave, UManager.CustomSprite.Image2Sprite("icon_jjk.png"), 22303023, false);
+            SLMA.UPool.MyPool.AddObject("Toji Weapon Pool", (GameObject)SLMALoader.SDic["moves"]["Head_up"], true, HideFlags.DontSave, UManager.CustomSprite.Image2Sprite("icon_jjk.png"), 22303023, false);
 
             // Maki' Abilities
             SLMA.UPool.MyPool.AddObject("Maki's Block", (GameObject)SLMALoader.SDic["moves"]["SwordArtParry"], true, HideFlags.DontSave, UManager.CustomSprite.Image2Sprite("icon_jjk.png"), 22303024, true);
