@@ -26,7 +26,11 @@ public abstract class ModTest : IDisposable
 
     public void Dispose()
     {
-        foreach (Unit unit in Object.FindObjectsOfType<Unit>()) Object.Destroy(unit.gameObject);
+        foreach (Unit unit in Object.FindObjectsOfType<Unit>())
+        {
+            unit.gameObject.SetActive(false);
+            Object.Destroy(unit.gameObject);
+        }
         Engine.Frame(0f);
     }
 
