@@ -206,13 +206,11 @@ namespace Landfall.TABS
     public class PoseHandler : MonoBehaviour
     {
         public float poseStrength = 1f;
-        public float headLookStrength = 1f;
     }
 
     public class StepHandler : MonoBehaviour
     {
         public float stepLength = 1f;
-        public float stepFrequency = 1f;
     }
 
     public class Balance : MonoBehaviour

@@ -53,7 +53,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public bool TryGetComponent<T>(out T component) => (component = GetComponent<T>()) != null;
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
         public Component GetComponentInChildren(Type type) =>
@@ -100,7 +99,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public T[] GetComponents<T>() => owner.GetComponents<T>();
-        public bool TryGetComponent<T>(out T component) => owner.TryGetComponent(out component);
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();

@@ -14,8 +14,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
 
         public Transform root => parent == null ? this : parent.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {
@@ -57,7 +55,5 @@ namespace UnityEngine
             get => parent == null ? localRotation : parent.rotation * localRotation;
             set => localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value;
         }
-
-        public Vector3 lossyScale => parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale);
     }
 }
