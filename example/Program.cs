@@ -16,8 +16,8 @@ if (args.Length == 0)
 {
     foreach (GameObject item in SLMA.UPool.MyPool.Objects)
     {
-        int id = db.Items.FirstOrDefault(entry => entry.Value == item).Key;
-        Console.WriteLine(db.Items.ContainsValue(item)
+        var (id, entered) = db.Items.FirstOrDefault(entry => entry.Value == item);
+        Console.WriteLine(entered
             ? $"{item.name}\tid {id}\ticon {db.Icons[id].texture.width}x{db.Icons[id].texture.height}"
             : $"{item.name}\tnot in the database");
     }
