@@ -60,15 +60,15 @@ public class SwapDistanceBase : MonoBehaviour
 
         if (unit)
         {
-            if (!rightObject)
+            if (!rightObject && holdingHandler.rightObject)
             {
                 rightObject = holdingHandler.rightObject.gameObject;
                 rightObjectHoldable = holdingHandler.rightObject;
             }
 
-            // A weapon that was not there at Start is picked up on the first frame it is missing.
+            // A weapon that was not there at Start is picked up on the first frame the hand holds it.
             // It goes through the same release and hide steps as in Start.
-            if (!leftObject)
+            if (!leftObject && holdingHandler.leftObject)
             {
                 leftObject = holdingHandler.leftObject.gameObject;
                 leftObjectHoldable = holdingHandler.leftObject;

@@ -62,14 +62,14 @@ public class SwapDistanceHalf : MonoBehaviour
 
         if (unit)
         {
-            if (!rightObject)
+            if (!rightObject && holdingHandler.rightObject)
             {
                 rightObject = holdingHandler.rightObject.gameObject;
                 rightObjectHoldable = holdingHandler.rightObject;
             }
 
             // A weapon that was missing at Start is picked up here with the same hiding steps.
-            if (!leftObject)
+            if (!leftObject && holdingHandler.leftObject)
             {
                 leftObject = holdingHandler.leftObject.gameObject;
                 leftObjectHoldable = holdingHandler.leftObject;

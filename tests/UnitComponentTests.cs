@@ -130,16 +130,22 @@ public class UnitComponentTests : ModTest
         Assert.Equal(2, Sounds.played.Count);
     }
 
-    [Fact]
-    public void SwapWithAWeaponMissingOnlyPlaysTheSound()
+    [Theory]
+    [InlineData(typeof(SwapDistanceBase), true)]
+    [InlineData(typeof(SwapDistanceBase), false)]
+    [InlineData(typeof(SwapDistanceHalf), true)]
+    [InlineData(typeof(SwapDistanceHalf), false)]
+    public void SwapWithAWeaponMissingOnlyPlaysTheSound(System.Type swap, bool rightOnly)
     {
-        Unit unit = Humanoid(right: Staff);
-        SwapDistanceBase swap = Object.Instantiate(Carrying(typeof(SwapDistanceBase)), unit.transform).GetComponent<SwapDistanceBase>();
-        swap.Start();
-        swap.WeaponSwap(true);
+        Unit unit = rightOnly ? Humanoid(right: Staff, carried: Carrying(swap)) : Humanoid(left: Boxer, carried: Carrying(swap));
+        unit.data.targetData = Humanoid(Team.Red, 4f).data;
+        Weapon weapon = unit.WeaponHandler.rightWeapon;
+        Engine.Frame(0.1f);
+        unit.data.health = 100f;
+        Frames(2);
         Assert.Equal(new[] { "UI/EquipWeapon" }, Sounds.played);
-        Assert.Equal(Vector3.one, unit.WeaponHandler.rightWeapon.transform.localScale);
-        Assert.Same(unit.holdingHandler.rightObject.GetComponent<Weapon>(), unit.WeaponHandler.rightWeapon);
+        Assert.Same(weapon, unit.WeaponHandler.rightWeapon);
+        if (rightOnly) Assert.Equal(Vector3.one, weapon.transform.localScale);
     }
 
     [Fact]
