@@ -91,6 +91,9 @@ public class UnitComponentTests : ModTest
         Assert.Equal(2, body.sharedMaterials.Length);
         Assert.All(body.sharedMaterials, m => Assert.Equal(("Gold", Color.red), (m.name, m.color)));
         Assert.Equal("Hat", renderers.Single(r => r.GetComponent<PropItem>()).sharedMaterial.name);
+        Material[] lastFrames = body.sharedMaterials;
+        Engine.Frame(0.1f);
+        Assert.All(lastFrames, m => Assert.False(m));
     }
 
     [Fact]
