@@ -16,7 +16,7 @@ public class AssetBundle
 public class KillOverTime : MonoBehaviour
 {
     public float damageOverTime;
-    LayerMask m_killMask;
+    LayerMask m_killMask = 1;
     private void OnTriggerStay(Collider other)
     {
         if (!other.GetComponentInParent<Rigidbody>())
@@ -24,8 +24,9 @@ public class KillOverTime : MonoBehaviour
 
         var data = other.transform.root.GetComponentInChildren<DataHandler>();
         // Damage per second is damageOverTime percent of max health. For example, 10 with
-        // maxHealth 500 gives 50 per second. A value of zero does nothing.
-        if (data && damageOverTime != 0f && !data.Dead && other.gameObject.layer == (int)m_killMask)
+        // maxHealth 500 gives 50 per second. A value of zero does nothing. Only the layers in
+        // m_killMask take damage, which is layer 0.
+        if (data && damageOverTime != 0f && !data.Dead && (m_killMask & 1 << other.gameObject.layer) != 0)
             data.healthHandler.TakeDamage(damageOverTime * Time.deltaTime * (0.01f * data.maxHealth), Vector3.zero, null);
     }
 }

@@ -197,6 +197,7 @@ public class UnitComponentTests : ModTest
         Assert.Equal(475f, unit.data.health);
         hip.gameObject.layer = 8;
         zone.SendMessage("OnTriggerStay", hip);
+        Assert.Equal(475f, unit.data.health);
         hip.gameObject.layer = 0;
         unit.data.healthHandler.Die(null);
         unit.data.health = 475f;
