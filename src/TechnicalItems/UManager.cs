@@ -734,39 +734,32 @@ namespace TechnicalItems
         /// </summary>
         public static void SetEffects(GameObject effect)
         {
-            GameObject infinity = SLMA.UPool.MyPool.GetObject("Eff_Mind");
-            effect = infinity;
-            MindTransfer Tech;
-            if (infinity && !effect.TryGetComponent<MindTransfer>(out Tech))
+            effect = SLMA.UPool.MyPool.GetObject("Eff_Mind");
+            if (effect && !effect.TryGetComponent<MindTransfer>(out _))
             {
                 effect.AddComponent<MindTransfer>();
             }
-            GameObject reverse = SLMA.UPool.MyPool.GetObject("Eff_TFig");
-            effect = reverse;
-            IdleTransfiguration Base;
-            if (reverse && !effect.TryGetComponent<IdleTransfiguration>(out Base))
+            effect = SLMA.UPool.MyPool.GetObject("Eff_TFig");
+            if (effect && !effect.TryGetComponent<IdleTransfiguration>(out _))
             {
                 effect.AddComponent<IdleTransfiguration>();
                 // unitbase is set only when the component is first added, so it keeps whatever
                 // Mahito2_Base_Transform resolved to on that first call.
                 effect.GetComponent<IdleTransfiguration>().unitbase = SLMA.UPool.MyPool.GetObject("Mahito2_Base_Transform");
             }
-            GameObject twilight = SLMA.UPool.MyPool.GetObject("Eff_Toji");
-            effect = twilight;
-            TojiKnife KEF;
-            if (twilight && !effect.TryGetComponent<TojiKnife>(out KEF))
+            effect = SLMA.UPool.MyPool.GetObject("Eff_Toji");
+            if (effect && !effect.TryGetComponent<TojiKnife>(out _))
             {
                 effect.AddComponent<TojiKnife>();
             }
-            GameObject effect2;
             // The assignment inside the condition uses UnityEngine.Object's bool conversion, so a
             // missing or destroyed pool entry skips the block.
-            if (effect2 = SLMA.UPool.MyPool.GetObject("Eff_SEOP"))
+            if (effect = SLMA.UPool.MyPool.GetObject("Eff_SEOP"))
             {
                 // This reads Eff_TFig with GetComponent, so only its root is searched. The
                 // IdleTransfiguration block above adds its component there, so that block must
                 // stay ahead of this one.
-                effect2.GetComponentInChildren<AddObjectEffect>().EffectPrefab = SLMA.UPool.MyPool.GetObject("Eff_TFig").GetComponent<UnitEffectBase>();
+                effect.GetComponentInChildren<AddObjectEffect>().EffectPrefab = SLMA.UPool.MyPool.GetObject("Eff_TFig").GetComponent<UnitEffectBase>();
             }
         }
 
