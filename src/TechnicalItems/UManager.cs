@@ -158,27 +158,27 @@ namespace TechnicalItems
                 move.GetComponentInChildren<SpawnObject>().objectToSpawn = UManager.Utility.LoadBundleGameObject("E_Infinty");
 
                 // Black inside
-                GameObject chicle = move.GetComponentInChildren<SpawnObject>().objectToSpawn.gameObject;
-                MeshRenderer[] mesh = chicle.GetComponentsInChildren<MeshRenderer>();
+                GameObject spawned = move.GetComponentInChildren<SpawnObject>().objectToSpawn;
+                MeshRenderer[] mesh = spawned.GetComponentsInChildren<MeshRenderer>();
                 for (int i = 0; i < mesh.Length; i++)
                 {
                     // A new Material is built from the shared AddativeParticleBox so the tint does
                     // not change every other user of it. Color multiplication scales all four
                     // channels: black (0,0,0,1) × 0.7 gives (0,0,0,0.7), so alpha drops to 0.7 as
                     // well.
-                    Material infinity1 = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
-                    infinity1.color = Color.black * 0.7f;
-                    mesh[i].material = infinity1;
-                    mesh[i].sharedMaterial = infinity1;
+                    Material blackMaterial = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
+                    blackMaterial.color = Color.black * 0.7f;
+                    mesh[i].material = blackMaterial;
+                    mesh[i].sharedMaterial = blackMaterial;
                 }
 
-                SkinnedMeshRenderer[] mesh2 = chicle.GetComponentsInChildren<SkinnedMeshRenderer>();
+                SkinnedMeshRenderer[] mesh2 = spawned.GetComponentsInChildren<SkinnedMeshRenderer>();
                 for (int i = 0; i < mesh2.Length; i++)
                 {
-                    Material infinity2 = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
-                    infinity2.color = Color.black * 0.7f;
-                    mesh2[i].material = infinity2;
-                    mesh2[i].sharedMaterial = infinity2;
+                    Material blackMaterial = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
+                    blackMaterial.color = Color.black * 0.7f;
+                    mesh2[i].material = blackMaterial;
+                    mesh2[i].sharedMaterial = blackMaterial;
                 }
 
                 // DodgeMove
@@ -206,23 +206,23 @@ namespace TechnicalItems
                 move.GetComponentInChildren<SpawnObject>().objectToSpawn = UManager.Utility.LoadBundleGameObject("E_Shrine");
 
                 // Black inside
-                GameObject chicle = move.GetComponentInChildren<SpawnObject>().objectToSpawn.gameObject;
-                MeshRenderer[] mesh = chicle.GetComponentsInChildren<MeshRenderer>();
+                GameObject spawned = move.GetComponentInChildren<SpawnObject>().objectToSpawn;
+                MeshRenderer[] mesh = spawned.GetComponentsInChildren<MeshRenderer>();
                 for (int i = 0; i < mesh.Length; i++)
                 {
-                    Material infinity1 = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
-                    infinity1.color = Color.black * 0.7f;
-                    mesh[i].material = infinity1;
-                    mesh[i].sharedMaterial = infinity1;
+                    Material blackMaterial = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
+                    blackMaterial.color = Color.black * 0.7f;
+                    mesh[i].material = blackMaterial;
+                    mesh[i].sharedMaterial = blackMaterial;
                 }
 
-                SkinnedMeshRenderer[] mesh2 = chicle.GetComponentsInChildren<SkinnedMeshRenderer>();
+                SkinnedMeshRenderer[] mesh2 = spawned.GetComponentsInChildren<SkinnedMeshRenderer>();
                 for (int i = 0; i < mesh2.Length; i++)
                 {
-                    Material infinity2 = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
-                    infinity2.color = Color.black * 0.7f;
-                    mesh2[i].material = infinity2;
-                    mesh2[i].sharedMaterial = infinity2;
+                    Material blackMaterial = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
+                    blackMaterial.color = Color.black * 0.7f;
+                    mesh2[i].material = blackMaterial;
+                    mesh2[i].sharedMaterial = blackMaterial;
                 }
 
                 // DodgeMove
@@ -247,20 +247,20 @@ namespace TechnicalItems
             if (move == SLMA.UPool.MyPool.GetObject("Toji Kick"))
             {
                 // Every DodgeMove in the hierarchy is scaled, not just the first.
-                DodgeMove[] range = move.GetComponentsInChildren<DodgeMove>();
-                for (int i = 0; i < range.Length; i++)
+                DodgeMove[] dodges = move.GetComponentsInChildren<DodgeMove>();
+                for (int i = 0; i < dodges.Length; i++)
                 {
-                    range[i].animationSpeed *= 2f;
-                    range[i].forceMultiplier *= 6f;
+                    dodges[i].animationSpeed *= 2f;
+                    dodges[i].forceMultiplier *= 6f;
                 }
-                CollisionWeapon[] tj = move.GetComponentsInChildren<CollisionWeapon>();
-                for (int i = 0; i < tj.Length; i++)
+                CollisionWeapon[] collisionWeapons = move.GetComponentsInChildren<CollisionWeapon>();
+                for (int i = 0; i < collisionWeapons.Length; i++)
                 {
                     // Damage ×0.3 and cooldown ×1.5: a hit of 100 with a 1 s cooldown becomes 30
                     // every 1.5 s.
-                    tj[i].damage *= 0.3f;
-                    tj[i].cooldown *= 1.5f;
-                    tj[i].ignoreTeamMates = true;
+                    collisionWeapons[i].damage *= 0.3f;
+                    collisionWeapons[i].cooldown *= 1.5f;
+                    collisionWeapons[i].ignoreTeamMates = true;
                 }
             }
 
@@ -268,11 +268,11 @@ namespace TechnicalItems
             {
                 // Only the first Explosion found in the hierarchy is disabled.
                 move.GetComponentInChildren<Explosion>().enabled = false;
-                DodgeMove[] range = move.GetComponentsInChildren<DodgeMove>();
-                for (int i = 0; i < range.Length; i++)
+                DodgeMove[] dodges = move.GetComponentsInChildren<DodgeMove>();
+                for (int i = 0; i < dodges.Length; i++)
                 {
-                    range[i].animationSpeed *= 7f;
-                    range[i].forceMultiplier *= 6f;
+                    dodges[i].animationSpeed *= 7f;
+                    dodges[i].forceMultiplier *= 6f;
                 }
             }
 
@@ -290,18 +290,18 @@ namespace TechnicalItems
 
             if (move == SLMA.UPool.MyPool.GetObject("Minato Kick"))
             {
-                DodgeMove[] range = move.GetComponentsInChildren<DodgeMove>();
-                for (int i = 0; i < range.Length; i++)
+                DodgeMove[] dodges = move.GetComponentsInChildren<DodgeMove>();
+                for (int i = 0; i < dodges.Length; i++)
                 {
-                    range[i].animationSpeed *= 3f;
-                    range[i].forceMultiplier *= 8f;
+                    dodges[i].animationSpeed *= 3f;
+                    dodges[i].forceMultiplier *= 8f;
                 }
-                CollisionWeapon[] tj = move.GetComponentsInChildren<CollisionWeapon>();
-                for (int i = 0; i < tj.Length; i++)
+                CollisionWeapon[] collisionWeapons = move.GetComponentsInChildren<CollisionWeapon>();
+                for (int i = 0; i < collisionWeapons.Length; i++)
                 {
-                    tj[i].damage *= 0.2f;
-                    tj[i].cooldown *= 0.4f;
-                    tj[i].ignoreTeamMates = true;
+                    collisionWeapons[i].damage *= 0.2f;
+                    collisionWeapons[i].cooldown *= 0.4f;
+                    collisionWeapons[i].ignoreTeamMates = true;
                 }
             }
 
@@ -312,37 +312,37 @@ namespace TechnicalItems
 
             if (move == SLMA.UPool.MyPool.GetObject("Ino Kick"))
             {
-                DodgeMove[] range = move.GetComponentsInChildren<DodgeMove>();
-                for (int i = 0; i < range.Length; i++)
+                DodgeMove[] dodges = move.GetComponentsInChildren<DodgeMove>();
+                for (int i = 0; i < dodges.Length; i++)
                 {
-                    range[i].animationSpeed *= 2f;
-                    range[i].forceMultiplier *= 5f;
+                    dodges[i].animationSpeed *= 2f;
+                    dodges[i].forceMultiplier *= 5f;
                 }
-                CollisionWeapon[] tj = move.GetComponentsInChildren<CollisionWeapon>();
-                for (int i = 0; i < tj.Length; i++)
+                CollisionWeapon[] collisionWeapons = move.GetComponentsInChildren<CollisionWeapon>();
+                for (int i = 0; i < collisionWeapons.Length; i++)
                 {
-                    tj[i].damage *= 0.2f;
-                    tj[i].cooldown *= 0.6f;
-                    tj[i].onImpactForce *= 1.5f;
-                    tj[i].ignoreTeamMates = true;
+                    collisionWeapons[i].damage *= 0.2f;
+                    collisionWeapons[i].cooldown *= 0.6f;
+                    collisionWeapons[i].onImpactForce *= 1.5f;
+                    collisionWeapons[i].ignoreTeamMates = true;
                 }
             }
 
             if (move == SLMA.UPool.MyPool.GetObject("Todo Kick"))
             {
-                DodgeMove[] range = move.GetComponentsInChildren<DodgeMove>();
-                for (int i = 0; i < range.Length; i++)
+                DodgeMove[] dodges = move.GetComponentsInChildren<DodgeMove>();
+                for (int i = 0; i < dodges.Length; i++)
                 {
-                    range[i].animationSpeed *= 0.8f;
-                    range[i].forceMultiplier *= 3f;
+                    dodges[i].animationSpeed *= 0.8f;
+                    dodges[i].forceMultiplier *= 3f;
                 }
-                CollisionWeapon[] tj = move.GetComponentsInChildren<CollisionWeapon>();
-                for (int i = 0; i < tj.Length; i++)
+                CollisionWeapon[] collisionWeapons = move.GetComponentsInChildren<CollisionWeapon>();
+                for (int i = 0; i < collisionWeapons.Length; i++)
                 {
-                    tj[i].damage *= 0.1f;
-                    tj[i].cooldown *= 1.7f;
-                    tj[i].onImpactForce *= 2f;
-                    tj[i].ignoreTeamMates = true;
+                    collisionWeapons[i].damage *= 0.1f;
+                    collisionWeapons[i].cooldown *= 1.7f;
+                    collisionWeapons[i].onImpactForce *= 2f;
+                    collisionWeapons[i].ignoreTeamMates = true;
                 }
             }
 
