@@ -47,7 +47,7 @@ namespace TechnicalItems
                     ImageConversion.LoadImage(texture2D, array);
                     // The rect covers the whole texture and the pivot is its centre. At Unity's
                     // default of 100 pixels per unit, a 256-pixel image is 2.56 units wide.
-                    return Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+                    return Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
                 }
             }
         }
@@ -60,9 +60,9 @@ namespace TechnicalItems
             /// </summary>
             public static Sprite LoadBundleTextureToSprite(string name)
             {
-                Texture2D Texture2D = (Texture2D)UManager.bundle.LoadAsset(name);
-                Texture2D.filterMode = FilterMode.Point;
-                return Sprite.Create(Texture2D, new Rect(0f, 0f, (float)Texture2D.width, (float)Texture2D.height), new Vector2(0.5f, 0.5f));
+                Texture2D texture = (Texture2D)UManager.bundle.LoadAsset(name);
+                texture.filterMode = FilterMode.Point;
+                return Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             }
 
             /// <summary>
@@ -453,8 +453,8 @@ namespace TechnicalItems
             {
                 // Each run of this branch registers a pooled explosion named BFExplosion from
                 // E_CrescentExplosion and tints the object AddObject returns.
-                GameObject effect1 = SLMA.UPool.MyPool.AddObject("BFExplosion", (GameObject)SLMALoader.SDic["explosions"]["E_CrescentExplosion"], true, HideFlags.DontSave, null, 0, false);
-                foreach (ParticleSystem child in effect1.GetComponentsInChildren<ParticleSystem>())
+                GameObject explosion = SLMA.UPool.MyPool.AddObject("BFExplosion", (GameObject)SLMALoader.SDic["explosions"]["E_CrescentExplosion"], true, HideFlags.DontSave, null, 0, false);
+                foreach (ParticleSystem child in explosion.GetComponentsInChildren<ParticleSystem>())
                 {
                     child.useAutoRandomSeed = true;
                     child.simulationSpace = ParticleSystemSimulationSpace.World;
@@ -466,16 +466,16 @@ namespace TechnicalItems
                     child.maxParticles = child.maxParticles * 4;
                     child.transform.localPosition = new Vector3(0f, 0f, 0f);
                 }
-                foreach (ParticleSystemRenderer child in effect1.GetComponentsInChildren<ParticleSystemRenderer>())
+                foreach (ParticleSystemRenderer child in explosion.GetComponentsInChildren<ParticleSystemRenderer>())
                 {
-                    Material part = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
-                    part.color = Color.red;
-                    child.material = part;
-                    child.sharedMaterial = part;
+                    Material particleMaterial = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
+                    particleMaterial.color = Color.red;
+                    child.material = particleMaterial;
+                    child.sharedMaterial = particleMaterial;
                     child.lengthScale = child.lengthScale * 2f;
                     child.useLightProbes = false;
                 }
-                weapon.AddComponent<MeleeWeaponSpawn>().objectToSpawn = effect1;
+                weapon.AddComponent<MeleeWeaponSpawn>().objectToSpawn = explosion;
 
                 melee.possessionAimingMode = (Weapon.PossessionAimingMode)1;
                 // Reach ×0.3, so a max range of 3 becomes 0.9.
@@ -507,10 +507,10 @@ namespace TechnicalItems
 
                 foreach (ParticleSystemRenderer child in weapon.GetComponentsInChildren<ParticleSystemRenderer>())
                 {
-                    Material part = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
-                    part.color = Color.red;
-                    child.material = part;
-                    child.sharedMaterial = part;
+                    Material particleMaterial = new Material((Material)SLMALoader.SDic["materials"]["AddativeParticleBox"]);
+                    particleMaterial.color = Color.red;
+                    child.material = particleMaterial;
+                    child.sharedMaterial = particleMaterial;
                     child.lengthScale = child.lengthScale * 2f;
                     child.useLightProbes = false;
                 }
@@ -629,15 +629,15 @@ namespace TechnicalItems
                 // Each existing material slot is replaced by two entries, so a renderer with n
                 // slots ends with 2n (1 slot becomes tongue plus sandals). Reading
                 // Renderer.materials also gives per-renderer material instances.
-                foreach (Renderer Mat in cloth.GetComponentsInChildren<Renderer>())
+                foreach (Renderer renderer in cloth.GetComponentsInChildren<Renderer>())
                 {
-                    List<Material> ls = new List<Material>();
-                    foreach (Material child in Mat.materials)
+                    List<Material> materials = new List<Material>();
+                    foreach (Material material in renderer.materials)
                     {
-                        ls.Add((Material)SLMALoader.SDic["materials"]["M_SnakeHat_Tongue"]);
-                        ls.Add((Material)SLMALoader.SDic["materials"]["Wilnyl_sandals_brown"]);
+                        materials.Add((Material)SLMALoader.SDic["materials"]["M_SnakeHat_Tongue"]);
+                        materials.Add((Material)SLMALoader.SDic["materials"]["Wilnyl_sandals_brown"]);
                     }
-                    Mat.materials = ls.ToArray();
+                    renderer.materials = materials.ToArray();
                 }
             }
 
@@ -670,9 +670,9 @@ namespace TechnicalItems
                 projhit.blockPoweredNeeded = 20f;
                 projhit.ignoreTeamMates = true;
 
-                Material Mat1 = new Material((Material)SLMALoader.SDic["materials"]["Default-ParticleSystem"]);
-                Mat1.color = Color.blue;
-                proj.AddComponent<ParticleSystemRenderer>().material = Mat1;
+                Material particleMaterial = new Material((Material)SLMALoader.SDic["materials"]["Default-ParticleSystem"]);
+                particleMaterial.color = Color.blue;
+                proj.AddComponent<ParticleSystemRenderer>().material = particleMaterial;
                 proj.GetComponentInChildren<ParticleSystemRenderer>().enabled = true;
                 proj.GetComponentInChildren<ParticleSystemRenderer>().maxParticleSize = 6f;
 
@@ -691,12 +691,12 @@ namespace TechnicalItems
                 proj.AddComponent<ProjectileHitSpawn>();
                 // The explosion is registered in the pool and weakened: damage ×0.6 and force
                 // ×0.5, so 100 damage becomes 60.
-                GameObject effect6 = SLMA.UPool.MyPool.AddObject("Red_ex", (GameObject)SLMALoader.SDic["explosions"]["E_MiniMissileExplosion"], true, HideFlags.DontSave, null, 0, false);
-                ObjectToSpawn spawn6 = new ObjectToSpawn();
-                spawn6.objectToSpawn = effect6;
-                effect6.GetComponentInChildren<Explosion>().damage *= 0.6f;
-                effect6.GetComponentInChildren<Explosion>().force *= 0.5f;
-                proj.GetComponent<ProjectileHitSpawn>().objectToSpawn = spawn6;
+                GameObject explosion = SLMA.UPool.MyPool.AddObject("Red_ex", (GameObject)SLMALoader.SDic["explosions"]["E_MiniMissileExplosion"], true, HideFlags.DontSave, null, 0, false);
+                ObjectToSpawn spawn = new ObjectToSpawn();
+                spawn.objectToSpawn = explosion;
+                explosion.GetComponentInChildren<Explosion>().damage *= 0.6f;
+                explosion.GetComponentInChildren<Explosion>().force *= 0.5f;
+                proj.GetComponent<ProjectileHitSpawn>().objectToSpawn = spawn;
 
             }
             if (proj == SLMA.UPool.MyPool.GetObject("Nail"))
@@ -706,10 +706,10 @@ namespace TechnicalItems
                 // null.
                 proj.GetComponent<ProjectileHitAddEffect>().EffectPrefab = UManager.Utility.LoadBundleGameObject("E_NobaraDelay").GetComponentInChildren<UnitEffectBase>();
                 proj.AddComponent<ProjectileHitSpawn>();
-                GameObject effect7 = UManager.Utility.LoadBundleGameObject("E_Nobara");
-                ObjectToSpawn spawn7 = new ObjectToSpawn();
-                spawn7.objectToSpawn = effect7;
-                proj.GetComponent<ProjectileHitSpawn>().objectToSpawn = spawn7;
+                GameObject nobaraSpawn = UManager.Utility.LoadBundleGameObject("E_Nobara");
+                ObjectToSpawn spawn = new ObjectToSpawn();
+                spawn.objectToSpawn = nobaraSpawn;
+                proj.GetComponent<ProjectileHitSpawn>().objectToSpawn = spawn;
             }
         }
 
