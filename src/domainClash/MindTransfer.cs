@@ -18,7 +18,7 @@ namespace domainClash
         }
         public override void DoEffect()
         {
-            if (unit && unit.unitType != Unit.UnitType.Cold && blacklist.Contains(unit.unitBlueprint.UnitBase) && Random.value > 0.1f)
+            if (unit && unit.unitType != Unit.UnitType.Cold && targetBases.Contains(unit.unitBlueprint.UnitBase) && Random.value > 0.1f)
             {
                 ServiceLocator.GetService<SoundPlayer>().PlaySoundEffect("Neon Attacks/Stasis", 1.1f, unit.data.mainRig.position, SoundEffectVariations.MaterialType.Cardboard, null, 1.2f);
 
@@ -65,6 +65,6 @@ namespace domainClash
         /// This reads SLMALoader when the component is created, so the bases must already be
         /// loaded.
         /// </summary>
-        List<GameObject> blacklist = new List<GameObject> { (GameObject)SLMALoader.SDic["bases"]["Humanoid"], (GameObject)SLMALoader.SDic["bases"]["Halfling"] };
+        List<GameObject> targetBases = new List<GameObject> { (GameObject)SLMALoader.SDic["bases"]["Humanoid"], (GameObject)SLMALoader.SDic["bases"]["Halfling"] };
     }
 }

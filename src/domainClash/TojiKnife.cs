@@ -15,7 +15,7 @@ namespace domainClash
 {
     public class TojiKnife : UnitEffectBase
     {
-        private List<GameObject> blacklist = new List<GameObject> { (GameObject)SLMALoader.SDic["bases"]["Humanoid"] };
+        private List<GameObject> targetBases = new List<GameObject> { (GameObject)SLMALoader.SDic["bases"]["Humanoid"] };
         private Unit unit;
         public GameObject unitbase;
 
@@ -30,7 +30,7 @@ namespace domainClash
         {
 
             // Random.value above 0.6 gives roughly a 40% chance on each call.
-            if (unit && unit.unitType != Unit.UnitType.AIBuilding && blacklist.Contains(unit.unitBlueprint.UnitBase) && UnityEngine.Random.value > 0.6f)
+            if (unit && unit.unitType != Unit.UnitType.AIBuilding && targetBases.Contains(unit.unitBlueprint.UnitBase) && UnityEngine.Random.value > 0.6f)
             {
                 // These changes multiply and add, so repeated hits stack. Two hits leave muscle
                 // control at 0.04 of its start value, and each hit adds 1 m to the flee distance.
