@@ -20,7 +20,7 @@ namespace domainClash
     /// </summary>
     public class IdleTransfiguration : UnitEffectBase
     {
-        private List<GameObject> blacklist = new List<GameObject> { (GameObject)SLMALoader.SDic["bases"]["Humanoid"] };
+        private List<GameObject> targetBases = new List<GameObject> { (GameObject)SLMALoader.SDic["bases"]["Humanoid"] };
         private Unit unit;
         public GameObject unitbase;
 
@@ -34,9 +34,9 @@ namespace domainClash
         public override void DoEffect()
         {
             
-            // Only fires for non-building units whose base is in blacklist and whose health is
+            // Only fires for non-building units whose base is in targetBases and whose health is
             // under 30% of max, e.g. below 150 of 500.
-            if (unit && unit.unitType != Unit.UnitType.AIBuilding && blacklist.Contains(unit.unitBlueprint.UnitBase) && unit.data.health < unit.data.maxHealth * 0.3f)
+            if (unit && unit.unitType != Unit.UnitType.AIBuilding && targetBases.Contains(unit.unitBlueprint.UnitBase) && unit.data.health < unit.data.maxHealth * 0.3f)
             {
                 float scale = UnityEngine.Random.Range(0.8f, 1.3f);
                 ServiceLocator.GetService<SoundPlayer>().PlaySoundEffect("Effects/Fear", 1.1f, unit.data.mainRig.position, default(SoundEffectVariations.MaterialType), null, 1.2f);
@@ -52,24 +52,24 @@ namespace domainClash
                 unitBlueprint.sizeMultiplier = unitBlueprint.sizeMultiplier * scale;
 
 
-                GameObject gameObject = unitBlueprint.Spawn(unit.data.mainRig.position, unit.data.mainRig.rotation, OppositeTeam(unit.Team), 1f)[0];
-                Unit component = gameObject.GetComponentInChildren<Unit>();
-                Rigidbody[] allRigs = unit.data.allRigs.AllRigs;
-                Rigidbody[] allRigs2 = component.data.allRigs.AllRigs;
-                gameObject.transform.localScale = ((Component)unit).transform.localScale;
+                GameObject newUnitObject = unitBlueprint.Spawn(unit.data.mainRig.position, unit.data.mainRig.rotation, OppositeTeam(unit.Team), 1f)[0];
+                Unit newUnit = newUnitObject.GetComponentInChildren<Unit>();
+                Rigidbody[] oldRigs = unit.data.allRigs.AllRigs;
+                Rigidbody[] newRigs = newUnit.data.allRigs.AllRigs;
+                newUnitObject.transform.localScale = unit.transform.localScale;
                 // Rigs are paired by index, so the old unit needs at least as many rigs as the new
                 // one. Copying pose and velocity lets the copy carry on the current motion.
-                for (int i = 0; i < allRigs2.Length; i++)
+                for (int i = 0; i < newRigs.Length; i++)
                 {
-                    allRigs2[i].transform.position = allRigs[i].transform.position;
-                    allRigs2[i].transform.rotation = allRigs[i].transform.rotation;
-                    allRigs2[i].velocity = allRigs[i].velocity;
-                    allRigs2[i].transform.localScale = allRigs[i].transform.localScale;
+                    newRigs[i].transform.position = oldRigs[i].transform.position;
+                    newRigs[i].transform.rotation = oldRigs[i].transform.rotation;
+                    newRigs[i].velocity = oldRigs[i].velocity;
+                    newRigs[i].transform.localScale = oldRigs[i].transform.localScale;
 
                 }
                 // The new unit is passed to Die before the old object is destroyed.
-                unit.data.healthHandler.Die(component);
-                UnityEngine.Object.Destroy(((Component)unit).gameObject);
+                unit.data.healthHandler.Die(newUnit);
+                UnityEngine.Object.Destroy(unit.gameObject);
 
             }
         }
