@@ -8,7 +8,7 @@ public class AddMeleeDash : MonoBehaviour
     MeleeWeapon[] meleeWeapons;
     void Start()
     {
-        unit = transform.root.gameObject.gameObject.GetComponentInChildren<Unit>();
+        unit = transform.root.gameObject.GetComponentInChildren<Unit>();
 
         meleeWeapons = unit.GetComponentsInChildren<MeleeWeapon>();
         foreach (MeleeWeapon meleeWeapon in meleeWeapons)

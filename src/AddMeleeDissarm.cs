@@ -11,7 +11,7 @@ public class AddMeleeDissarm : MonoBehaviour
     MeleeWeapon[] meleeWeapons;
     void Start()
     {
-        unit = transform.root.gameObject.gameObject.GetComponentInChildren<Unit>();
+        unit = transform.root.gameObject.GetComponentInChildren<Unit>();
 
         meleeWeapons = unit.GetComponentsInChildren<MeleeWeapon>();
         foreach (MeleeWeapon meleeWeapon in meleeWeapons)

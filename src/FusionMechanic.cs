@@ -8,7 +8,7 @@ public class FusionMechanic : MonoBehaviour
     Unit rider;
     void Start()
     {
-        unit = transform.root.gameObject.gameObject.GetComponentInChildren<Unit>();
+        unit = transform.root.gameObject.GetComponentInChildren<Unit>();
         unitSpawner = gameObject.GetComponentInChildren<UnitSpawner>();
         // The spawner is destroyed after its one spawn, so only one rider exists.
         rider = unitSpawner.Spawn();

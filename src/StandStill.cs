@@ -6,7 +6,7 @@ public class StandStill : MonoBehaviour
     UnitDontWalkFor unitDontWalkFor;
     void Start()
     {
-        unit = transform.root.gameObject.gameObject.GetComponentInChildren<Unit>();
+        unit = transform.root.gameObject.GetComponentInChildren<Unit>();
 
         // Infinite time keeps the unit from walking. Go is called again every frame.
         unitDontWalkFor = unit.gameObject.AddComponent<UnitDontWalkFor>();

@@ -22,7 +22,7 @@ public class SwapDistanceBase : MonoBehaviour
     /// </summary>
     public void Start()
     {
-        unit = base.gameObject.transform.root.GetComponentInChildren<Unit>();
+        unit = transform.root.GetComponentInChildren<Unit>();
         if (unit)
         {
             WeaponHandler = unit.WeaponHandler;

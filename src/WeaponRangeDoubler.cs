@@ -7,7 +7,7 @@ public class WeaponRangeDoubler : MonoBehaviour
     Weapon[] weapons;
     void Start()
     {
-        unit = transform.root.gameObject.gameObject.GetComponentInChildren<Unit>();
+        unit = transform.root.gameObject.GetComponentInChildren<Unit>();
         weapons = unit.gameObject.GetComponentsInChildren<Weapon>();
 
         // The preferred distance is the sum of the doubled ranges. For example, ranges 5 and 10

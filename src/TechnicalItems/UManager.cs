@@ -183,7 +183,7 @@ namespace TechnicalItems
 
                 // DodgeMove
                 move.GetComponentInChildren<PropItem>().enabled = false;
-                move.GetComponentInChildren<PropItem>().transform.localScale = new Vector3(0f, 0f, 0f);
+                move.GetComponentInChildren<PropItem>().transform.localScale = Vector3.zero;
                 // GetComponentInChildren checks the root first, so the copy and the multipliers
                 // below land on this new DodgeMove only if the root had no DodgeMove before.
                 move.AddComponent<DodgeMove>();
@@ -227,7 +227,7 @@ namespace TechnicalItems
 
                 // DodgeMove
                 move.GetComponentInChildren<PropItem>().enabled = false;
-                move.GetComponentInChildren<PropItem>().transform.localScale = new Vector3(0f, 0f, 0f);
+                move.GetComponentInChildren<PropItem>().transform.localScale = Vector3.zero;
                 move.AddComponent<DodgeMove>();
                 // Same setup as the Infinite Void move, but the dodge is copied from
                 // MinotaurCharge and force is scaled ×2 instead of ×2.5.
@@ -464,7 +464,7 @@ namespace TechnicalItems
                     // Particle budget ×4 and size ×1.1: a system capped at 1000 particles allows
                     // 4000.
                     child.maxParticles = child.maxParticles * 4;
-                    child.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    child.transform.localPosition = Vector3.zero;
                 }
                 foreach (ParticleSystemRenderer child in explosion.GetComponentsInChildren<ParticleSystemRenderer>())
                 {
@@ -490,7 +490,7 @@ namespace TechnicalItems
                 // The collider is scaled by 3.7 and then the whole weapon by 0.4, giving a net
                 // 1.48× the original collider size.
                 weapon.GetComponentInChildren<BoxCollider>().transform.localScale *= 3.7f;
-                weapon.GetComponentInChildren<BoxCollider>().transform.localPosition = new Vector3(0f, 0f, 0f);
+                weapon.GetComponentInChildren<BoxCollider>().transform.localPosition = Vector3.zero;
                 weapon.transform.localScale *= 0.4f;
                 // The meshes are hidden, but the enlarged collider still hits.
                 foreach (MeshRenderer child in weapon.GetComponentsInChildren<MeshRenderer>()) child.enabled = false;
@@ -502,7 +502,7 @@ namespace TechnicalItems
                     child.playbackSpeed = 2.4f;
                     child.startSize = child.startSize * 1.1f;
                     child.maxParticles = child.maxParticles * 4;
-                    child.transform.localPosition = new Vector3(0f, 0f, 0f);
+                    child.transform.localPosition = Vector3.zero;
                 }
 
                 foreach (ParticleSystemRenderer child in weapon.GetComponentsInChildren<ParticleSystemRenderer>())
