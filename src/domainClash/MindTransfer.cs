@@ -27,17 +27,17 @@ namespace domainClash
                 ub.Mount = null;
                 GameObject newUnit = ub.Spawn(unit.data.mainRig.position, unit.data.mainRig.rotation, OppositeTeam(unit.Team))[0];
                 Unit nU = newUnit.GetComponentInChildren<Unit>();
-                Rigidbody[] u1 = unit.data.allRigs.AllRigs;
-                Rigidbody[] u2 = nU.data.allRigs.AllRigs;
+                Rigidbody[] oldRigs = unit.data.allRigs.AllRigs;
+                Rigidbody[] newRigs = nU.data.allRigs.AllRigs;
                 newUnit.transform.localScale = unit.transform.localScale;
                 // Copies the pose and momentum of each rig. This relies on both units having at
                 // least as many rigs at each index, as they share a base.
-                for (int i = 0; i < u2.Length; i++)
+                for (int i = 0; i < newRigs.Length; i++)
                 {
-                    u2[i].transform.localScale = u1[i].transform.localScale;
-                    u2[i].transform.position = u1[i].transform.position;
-                    u2[i].transform.rotation = u1[i].transform.rotation;
-                    u2[i].velocity = u1[i].velocity;
+                    newRigs[i].transform.localScale = oldRigs[i].transform.localScale;
+                    newRigs[i].transform.position = oldRigs[i].transform.position;
+                    newRigs[i].transform.rotation = oldRigs[i].transform.rotation;
+                    newRigs[i].velocity = oldRigs[i].velocity;
                 }
 
                 unit.data.healthHandler.Die(nU);
