@@ -27,13 +27,13 @@ public class FusionMechanic : MonoBehaviour
     /// </summary>
     void MirrorRigs(Unit unit, Unit target)
     {
-        Rigidbody[] u1 = unit.data.allRigs.AllRigs;
-        Rigidbody[] u2 = target.data.allRigs.AllRigs;
-        for (int i = 0; i < u1.Length; i++)
-            if (u1.Length == u2.Length)
+        Rigidbody[] rigs = unit.data.allRigs.AllRigs;
+        Rigidbody[] targetRigs = target.data.allRigs.AllRigs;
+        for (int i = 0; i < rigs.Length; i++)
+            if (rigs.Length == targetRigs.Length)
             {
-                u1[i].transform.position = u2[i].transform.position;
-                u1[i].transform.rotation = u2[i].transform.rotation;
+                rigs[i].transform.position = targetRigs[i].transform.position;
+                rigs[i].transform.rotation = targetRigs[i].transform.rotation;
             }
             else
             {
